@@ -52,11 +52,13 @@ public class AdInitializations : MonoBehaviour {
 			if(ShowInterstitial)
 			{
 				GameObject FreeGameObject = GameObject.Find("FreeGameObject");
+				FreeGameObject.SendMessage("OnClick");
 			}
 			
 			if(ShowMoreGames)
 			{
 				GameObject MoreGameObject     = GameObject.Find("MoreGameObject"); 
+				MoreGameObject.SendMessage("OnClick");
 			
 			}
 			

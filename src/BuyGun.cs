@@ -34,8 +34,7 @@ public class BuyGun : MonoBehaviour
 		// the saved purchase.
 		isPurchased = PlayerPrefs.GetInt(gunName) > 0 ? true : false; 
 
-		// The balance is read once at Start; coins earned later in the same scene are not seen
-		// until it reloads.
+		// Each click reads the balance again, so a purchase of another gun in this scene is seen.
 		goldAmount = PlayerPrefs.GetInt("Currency");
 
 		GUI.depth = 2;
@@ -84,6 +83,7 @@ public class BuyGun : MonoBehaviour
 		
 		if(!isPurchased)
 		{
+			goldAmount = PlayerPrefs.GetInt("Currency");
 			// Exact balance is enough: cost 500 with 500 coins leaves 0.
 			if(goldAmount >= gunCost )
 			{

@@ -298,7 +298,7 @@ public class GuiTemp : MonoBehaviour
 			GUI.Label(new Rect(pos_x*3, pos_y*1.75f, pos_x*3.5f, pos_y*1.3f), "Special Thanks to:", SliderStyle);
 			GUI.Label(new Rect(pos_x*0.5f, pos_y*2.25f, pos_x*3.5f, pos_y*1.3f), "Project Manager " + ProjectLeader, SliderStyle);
 			GUI.Label(new Rect(pos_x*0.5f, pos_y*2.75f, pos_x*3.5f, pos_y*1.3f), "Designer " + Designer, SliderStyle);
-			GUI.Label(new Rect(pos_x*0.5f, pos_y*3.25f, pos_x*3.5f, pos_y*1.3f), "Programmer" + Programmer, SliderStyle);
+			GUI.Label(new Rect(pos_x*0.5f, pos_y*3.25f, pos_x*3.5f, pos_y*1.3f), "Programmer " + Programmer, SliderStyle);
 			GUI.Label(new Rect(pos_x*0.5f, pos_y*3.75f, pos_x*3.5f, pos_y*1.3f), SpecialThanks, SliderStyle);
 		}
 

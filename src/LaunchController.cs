@@ -44,9 +44,9 @@ public class LaunchController : MonoBehaviour {
 		// Only the first launch adds StartingGold, and it adds to any gold already stored.
 		if(NumberOfTimesPlayed == 1)
 		{
-			int gold = PlayerPrefs.GetInt("Gold");
+			int gold = PlayerPrefs.GetInt("Currency");
 			gold += StartingGold;
-			PlayerPrefs.SetInt("Gold",gold);
+			PlayerPrefs.SetInt("Currency",gold);
 		}
 		
 		PlayerPrefs.SetInt("Special1Cost",Special1Cost);
