@@ -9,13 +9,13 @@ using UnityEngine;
 
 public static class Host
 {
-	public static readonly string[] Scenes = { "Menu", "Level1", "Level2", "Level3", "Level4", "Level5", "Level6",
+	static readonly string[] Scenes = { "Menu", "Level1", "Level2", "Level3", "Level4", "Level5", "Level6",
 		"LevelSelect", "Score", "GameOver", "Store", "Settings", "Credits" };
 	// GuiTemp's imgs, by index.
 	static readonly string[] Images = { "Back", "Play", "Settings", "Store", "Credits", "FreeGold", "MoreGames", "GoldStore",
 		"Home", "Levels", "ScoreTitle", "Loading", "GameOverTitle", "Next", "Shop", "Retry", "WatchVideo", "LoadingScreen" };
-	public static readonly string[] Guns = { "Pistol", "Shotgun", "Sniper" };
-	public static readonly int[] GunCosts = { 100, 300, 800 };
+	static readonly string[] Guns = { "Pistol", "Shotgun", "Sniper" };
+	static readonly int[] GunCosts = { 100, 300, 800 };
 	public const int StartingGold = 500;
 	static bool unityPro;
 
