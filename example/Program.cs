@@ -67,7 +67,7 @@ public static class Host
 					foreach (GameObject gameObject in Engine.objects.ToArray())
 						Engine.Call(gameObject, "OnApplicationPause", words[0] == "pause");
 					break;
-				case "render": Engine.Call(Camera.main.gameObject, "OnRenderImage", new RenderTexture(), new RenderTexture()); break;
+				case "render": Engine.Call(Find("Main Camera"), "OnRenderImage", new RenderTexture(), new RenderTexture()); break;
 				case "gui": Engine.controls.ForEach(control => Console.WriteLine(control)); break;
 				case "prefs": Console.WriteLine(PlayerPrefs.Contents()); break;
 				case "quit": Application.Quit(); break;
