@@ -32,7 +32,7 @@ public class BuyGun : MonoBehaviour
 
 		// Ownership is keyed by the GameObject's name, so renaming the object in the scene loses
 		// the saved purchase.
-		isPurchased = PlayerPrefs.GetInt(gunName) > 0 ? true : false; 
+		isPurchased = PlayerPrefs.GetInt(gunName) > 0;
 
 		// Each click reads the balance again, so a purchase of another gun in this scene is seen.
 		goldAmount = PlayerPrefs.GetInt("Currency");

@@ -83,8 +83,7 @@ public class GuiTemp : MonoBehaviour
 		// A missing key reads as 0, which is outside the slider's 1 to 10 range, so 3 is stored as
 		// the default below.
 		sensitivitySlider= PlayerPrefs.GetFloat("Sensitivity");
-		int myInt = System.Convert.ToInt32(UnityPro);
-		PlayerPrefs.SetInt("Pro",myInt);
+		PlayerPrefs.SetInt("Pro",System.Convert.ToInt32(UnityPro));
 
 
 		if(sensitivitySlider == 0)

@@ -43,8 +43,6 @@ public class LevelButton : MonoBehaviour {
 		// Font scales with screen width, e.g. 900 px gives size 20.
 		LevelStyle.fontSize = Screen.width/45;
 		LevelStyle.font = (Font)Resources.Load("Minecrafter");
-		
-		LevelStyle.font = (Font)Resources.Load("Minecrafter");
 		LevelStyle.normal.textColor = Color.white;
 	}
 	
