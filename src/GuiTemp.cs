@@ -250,17 +250,17 @@ public class GuiTemp : MonoBehaviour
 					
 					// The level name is built from a stored number, e.g. NextLevel 4 gives
 					// "Level4"; a missing key gives "Level0".
-					string currentLevel = "Level" + PlayerPrefs.GetInt("NextLevel").ToString();
+					string nextLevel = "Level" + PlayerPrefs.GetInt("NextLevel").ToString();
 
 					if(UnityPro)
 					{
 						// The Pro path hands loading to the LoadingObject, which must exist and
 						// handle LoadNextLevel, or LevelLoader is null here.
-						LevelLoader.SendMessage("LoadNextLevel",currentLevel);
+						LevelLoader.SendMessage("LoadNextLevel",nextLevel);
 					}
 					if(!UnityPro)
 					{
-						Application.LoadLevel(currentLevel);
+						Application.LoadLevel(nextLevel);
 					}
 				}
 			if(GUI.Button(new Rect(width_x - marg_x - pos_x - pos_x*3  , height_y - marg_y - pos_x*1.9f, pos_x*3  , pos_x), imgs[14]))

@@ -84,10 +84,10 @@ public class LevelController : MonoBehaviour {
 			killedCivilian = true;
 			civiliansInLevel = numOfCiviliansLeft;
 		}
-		// isLevelOver loads the score scene, so reaching zero enemies ends the level.
+		// EndLevel loads the score scene, so reaching zero enemies ends the level.
 		if(numOfEnemyLeft == 0)
 		{
-			isLevelOver();
+			EndLevel();
 			
 		}
         
@@ -162,7 +162,7 @@ public class LevelController : MonoBehaviour {
 		PlayerPrefs.SetInt("Currency", currency + gold);
 	}
 	
-	void isLevelOver()
+	void EndLevel()
 	{
 		if(numOfEnemyLeft == 0)
 		{
