@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One test a job of ../shared/jobs.md, then the rules they rest on, each through the scenes that example/
+/// One test for each thing the game does, then the rules they rest on, each through the scenes that example/
 /// builds and the commands that it takes. The engine stand-in is static: the tests, all in this one class,
 /// run one at a time, each from a first launch on empty prefs.
 /// </summary>
